@@ -66,6 +66,7 @@ public class MainEventsLog : MonoBehaviour {
 
     void Awake () {
         ini = GameObject.Find("init").GetComponent<init>();
+        Soomla.Store.StoreEvents.OnMarketPurchase += onMarketPurchase;
 
         Color beltColor = new Color(0.0f, 0.0f, 0.0f, 1.0f);
 
@@ -174,6 +175,11 @@ public class MainEventsLog : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        // In play, the phone's back key pauses.
+        if (ingame && Input.GetKeyDown("escape")) {
+            Pause();
+        }
+
         // This keeps about two platforms ahead. With 3 platforms, a fourth is added once the
         // player passes x = 20, since 20 / 20 = 1 = 3 - 2.
         if (NinjaMovScript.gameObject.transform.position.x / 20 > (level.Count - 2))

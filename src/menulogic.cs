@@ -46,6 +46,7 @@ public class menulogic : MonoBehaviour {
     void Awake()
     {
         ini = GameObject.Find("init").GetComponent<init>();
+        StoreEvents.OnMarketPurchase += onMarketPurchase;
         AudioListener.volume = ini.soundState / 100f;
         fadeIn = true;
         sW = Screen.width;
