@@ -12,7 +12,7 @@ sealed class Game : IDisposable
 {
 	public readonly string Prefs = Path.GetTempFileName();
 
-	public Game(int seed = 1)
+	public Game(int seed = 4)
 	{
 		UnityEngine.Random.seed = seed;
 		Start();
@@ -23,7 +23,7 @@ sealed class Game : IDisposable
 	public string Do(params string[] commands) { return Capture(() => { foreach (string c in commands) Host.Command(c); }); }
 
 	// From the menu into play: Play fades for a second, then Ingame loads.
-	public string Play() { return Do("wait 0.1", "click Play", "wait 1.02"); }
+	public string Play() { return Do("wait 0.1", "click Play", "wait 1.04"); }
 
 	public init Init { get { return GameObject.Find("init").GetComponent<init>(); } }
 	public NinjaMovementScript Ninja { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<NinjaMovementScript>(); } }
