@@ -72,7 +72,7 @@ public class init : MonoBehaviour
 		}
 		
 		//dailyTask
-		for (int i = 1; i < dailyTask.Length; ++i)
+		for (int i = 0; i < dailyTask.Length; ++i)
 		{
 			if (EncryptedPlayerPrefs.HasKey("dailyTask"+i))
 			{
@@ -454,7 +454,7 @@ public class init : MonoBehaviour
 	public void GenerateDailyTask()
 	{
 		//RESET EVERYTHING DAMN!!!!!
-		for (int i = 1; i < dailyTask.Length; ++i)
+		for (int i = 0; i < dailyTask.Length; ++i)
 		{
 			dailyTask[i] = 0;
 			Save ("dailyTask"+i, dailyTask[i]);
@@ -485,7 +485,7 @@ public class init : MonoBehaviour
 		dailyTask[0] = dailyTask[0]*4; //score
 		dailyTask[1] = dailyTask[1]*2; //spiritsKilled
 		dailyTask[4] = dailyTask[4]*3; //gold
-		for (int i = 1; i < dailyTask.Length; ++i)
+		for (int i = 0; i < dailyTask.Length; ++i)
 		{
 			Save ("dailyTask"+i, dailyTask[i]);
 		}
