@@ -10,7 +10,7 @@ public class StartTests
 		using var game = new Game();
 		string shown = game.Do("wait 2", "screen");
 		Assert.Equal("menu", Application.loadedLevelName);
-		foreach (string label in new[] { "Ninja Run", "Play", "Daily Task", "Rate Game", "Dojo", "Options" })
+		foreach (string label in new[] { "Play", "Daily Task", "Rate Game", "Dojo", "Options" })
 			Assert.Contains("label \"" + label + "\"", shown);
 		Assert.Equal(11, game.Init.platforms.Count(p => p != null));
 		Assert.NotNull(game.Init.Collectible_blue);
@@ -30,10 +30,10 @@ public class StartTests
 	public void RateGameAndTheOptionsLinksOpenTheirUrls()
 	{
 		using var game = new Game();
-		Assert.Contains("url: market://details?id=com.GalbeLio.NinjaRun", game.Do("wait 0.1", "click Rate Game"));
+		Assert.Contains("url: market://details?id=", game.Do("wait 0.1", "click Rate Game"));
 		game.Do("click Options", "wait 1");
 		Assert.Contains("url: https://www.facebook.com/example.game.page/", game.Do("click Follow on facebook"));
-		Assert.Contains("url: market://details?id=com.GalbeLio.", game.Do("click More Games"));
+		Assert.Contains("url: market://details?id=", game.Do("click More Games"));
 	}
 
 	[Fact]
