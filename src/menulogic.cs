@@ -95,6 +95,8 @@ public class menulogic : MonoBehaviour {
         GUI.color = new Color(1, 1, 1, Mathf.Abs(menuBG.transform.position.x / 15f));
         GUI.DrawTexture(new Rect(0, 0, sW, sH), white, ScaleMode.StretchToFill);
         GUI.color = new Color(1, 1, 1, 1);
+        // No button answers while the fade-out to the game runs.
+        GUI.enabled = !fadeOut;
 
         // Draws the main page only while the backdrop is within 4 units of centre. While it slides
         // between pages, both the main page and a side page can be hidden for a few frames, so no
@@ -725,6 +727,7 @@ public class menulogic : MonoBehaviour {
             }
             GUI.color = Color.white;
         }
+        GUI.enabled = true;
 
         if (fadeIn)
         {

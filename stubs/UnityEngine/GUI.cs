@@ -16,14 +16,15 @@ namespace UnityEngine
 		internal static readonly List<Record> records = new List<Record>();
 
 		public static Color color = Color.white;
+		public static bool enabled = true;
 
 		public static void Label(Rect position, string text, GUIStyle style) { records.Add(new Record { kind = "label", text = text, rect = position, color = color }); }
 		public static void Box(Rect position, string text) { records.Add(new Record { kind = "box", text = text, rect = position, color = color }); }
 
-		// True for the first button whose rect holds the frame's click point.
+		// True for the first enabled button whose rect holds the frame's click point.
 		public static bool Button(Rect position, string text)
 		{
-			if (Runtime.click == null || !position.Contains(Runtime.click.Value)) return false;
+			if (!enabled || Runtime.click == null || !position.Contains(Runtime.click.Value)) return false;
 			Runtime.click = null;
 			return true;
 		}
