@@ -296,15 +296,15 @@ public class MainEventsLog : MonoBehaviour {
             customLabel.alignment = TextAnchor.MiddleCenter;
             customLabel.fontSize = (int)(sH * 0.15f);
             GUI.color = Color.red;
-            GUI.Label(r, string.Empty + ini.statScore.ToString(), customLabel);
+            GUI.Label(r, ini.statScore.ToString(), customLabel);
 
             customLabel.alignment = TextAnchor.MiddleRight;
             customLabel.fontSize = (int)(sH * 0.075f);
             GUI.color = Color.red;
             r = new Rect(sW / 16 * 12, sH / 8 * 0.7f, sW / 16 * 3, sH / 8 * 1);
-            GUI.Label(r, string.Empty + ini.golds.ToString() + "  x   ", customLabel);
+            GUI.Label(r, ini.golds.ToString() + "  x   ", customLabel);
             r = new Rect(sW / 16 * 12, sH / 8 * 1.45f, sW / 16 * 3, sH / 8 * 1);
-            GUI.Label(r, string.Empty + ini.gems.ToString() + "  x   ", customLabel);
+            GUI.Label(r, ini.gems.ToString() + "  x   ", customLabel);
             GUI.color = Color.white;
             GUI.DrawTextureWithTexCoords(new Rect(sW / 16 * 15, sH / 8 * 1, sW / 16 * 0.75f, sH / 8 * 0.75f), txGold, new Rect(0.0f, 0f, 0.333f, 1), true);
             GUI.DrawTextureWithTexCoords(new Rect(sW / 16 * 15, sH / 8 * 1.75f, sW / 16 * 0.75f, sH / 8 * 0.75f), txGem, new Rect(0.0f, 0f, 0.333f, 1), true);
@@ -312,10 +312,10 @@ public class MainEventsLog : MonoBehaviour {
 
 		if (paused) {
 			GUI.color = Color.black;
-			GUI.DrawTexture(new Rect((sW/16*5.75f), sH / 8 * 1.25f, (sW/16)*4.5f, (sH/8)*6.5f), (Texture)white, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect((sW/16*5.75f), sH / 8 * 1.25f, (sW/16)*4.5f, (sH/8)*6.5f), white, ScaleMode.StretchToFill);
 			
 			GUI.color = Color.white;
-			GUI.DrawTexture(new Rect((sW/16*6), sH / 8*1.5f, (sW/16*4), sH / 8*6), (Texture)white, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect((sW/16*6), sH / 8*1.5f, (sW/16*4), sH / 8*6), white, ScaleMode.StretchToFill);
 
 			r = new Rect((sW / 16 * 4), sH / 8 * 1.75f, (sW / 16 * 8), (sH / 8 * 1));
 			customLabel.alignment = TextAnchor.MiddleCenter;
@@ -364,10 +364,10 @@ public class MainEventsLog : MonoBehaviour {
 		if (gameIsOver)
 		{
 			GUI.color = Color.black;
-			GUI.DrawTexture(new Rect((sW/16*1.75f), sH / 8*0.75f, (sW/16)*12.5f, (sH/8)*7f), (Texture)white, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect((sW/16*1.75f), sH / 8*0.75f, (sW/16)*12.5f, (sH/8)*7f), white, ScaleMode.StretchToFill);
 			
 			GUI.color = Color.white;
-			GUI.DrawTexture(new Rect((sW/16*2), sH / 8*1f, (sW/16)*12, (sH/8)*6.5f), (Texture)white, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect((sW/16*2), sH / 8*1f, (sW/16)*12, (sH/8)*6.5f), white, ScaleMode.StretchToFill);
 
 			r = new Rect((sW / 16 * 4), sH / 8 * 1, (sW / 16 * 8), (sH / 8 * 1.5f));
 			customLabel.alignment = TextAnchor.MiddleCenter;
@@ -458,7 +458,7 @@ public class MainEventsLog : MonoBehaviour {
 			// 0.25 s, for example, the alpha is 0.75.
 			if (fadeTime + 1 > Time.timeSinceLevelLoad) {
 				GUI.color = new Color(0, 0, 0, 1 - (Time.timeSinceLevelLoad - fadeTime));
-				GUI.DrawTexture(new Rect(0, 0, sW, sH), (Texture)white, ScaleMode.StretchToFill);
+				GUI.DrawTexture(new Rect(0, 0, sW, sH), white, ScaleMode.StretchToFill);
 				
 				GUI.color = new Color(1, 1, 1, 1);
 			} else {
@@ -470,7 +470,7 @@ public class MainEventsLog : MonoBehaviour {
 			// Alpha rises from 0 to 1 over the second after a button press. Once it reaches 1,
 			// fadeProcess 1 reloads Ingame and 2 loads the menu.
 			GUI.color = new Color(0, 0, 0, Time.timeSinceLevelLoad - fadeTime);
-			GUI.DrawTexture(new Rect(0, 0, sW, sH), (Texture)white, ScaleMode.StretchToFill);
+			GUI.DrawTexture(new Rect(0, 0, sW, sH), white, ScaleMode.StretchToFill);
 			
 			if (fadeTime + 1 <= Time.timeSinceLevelLoad) {
 				if (fadeProcess == 1) {
