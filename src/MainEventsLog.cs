@@ -275,8 +275,6 @@ public class MainEventsLog : MonoBehaviour {
 	/// once in Awake, so later resolution changes are not picked up.
 	/// </summary>
 	void OnGUI () {
-		GUIStyle myStyle2 = new GUIStyle();
-
 		customBox = new GUIStyle("box");
 		customButton = new GUIStyle("button");
 		customLabel = new GUIStyle("label");

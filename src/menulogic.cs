@@ -77,7 +77,6 @@ public class menulogic : MonoBehaviour {
 
     void OnGUI()
     {
-        GUIStyle tmpStyle = new GUIStyle();
         customBox = new GUIStyle("box");
         customButton = new GUIStyle("button");
         customLabel = new GUIStyle("label");
@@ -460,7 +459,6 @@ public class menulogic : MonoBehaviour {
                 customLabel.alignment = TextAnchor.MiddleRight;
                 customLabel.fontSize = (int)(sH * 0.075f);
                 GUI.color = Color.black;
-                r = new Rect(sW / 16 * 12, sH / 8 * (1), sW / 16 * 3, sH / 8 * 1);
                 r = new Rect(sW / 16 * 12, sH / 8 * (2), sW / 16 * 3, sH / 8 * 1);
                 GUI.Label(r, "Gem: " + ini.gems.ToString() + " x", customLabel);
 
